@@ -118,6 +118,8 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void clickNextLevel () {
+		levels.lvlSelect++;
+		clickRestart();
 	}
 
 	public void clickRestart () {

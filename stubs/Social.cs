@@ -1,0 +1,53 @@
+// Stand-in for the engine's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms), written
+// for this game: each call is handed to the active platform, which the Play Games stand-in becomes.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		void Authenticate (Action<bool> callback);
+	}
+
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportProgress (string achievementID, double progress, Action<bool> callback);
+		void ReportScore (long score, string board, Action<bool> callback);
+		void ShowAchievementsUI ();
+		void ShowLeaderboardUI ();
+	}
+}
+
+namespace UnityEngine
+{
+	public static class Social
+	{
+		public static ISocialPlatform Active;
+
+		public static ILocalUser localUser {
+			get { return Active.localUser; }
+		}
+
+		public static void ReportProgress (string achievementID, double progress, Action<bool> callback)
+		{
+			Active.ReportProgress (achievementID, progress, callback);
+		}
+
+		public static void ReportScore (long score, string board, Action<bool> callback)
+		{
+			Active.ReportScore (score, board, callback);
+		}
+
+		public static void ShowAchievementsUI ()
+		{
+			Active.ShowAchievementsUI ();
+		}
+
+		public static void ShowLeaderboardUI ()
+		{
+			Active.ShowLeaderboardUI ();
+		}
+	}
+}
