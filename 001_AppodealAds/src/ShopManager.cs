@@ -548,7 +548,7 @@ public class ShopManager : MonoBehaviour {
 
 			if (GameData.LoadKart() == i)
 			{
-				kartsPlayer[kartSelected].imgEquiped.SetActive(true);
+				kartsPlayer[i].imgEquiped.SetActive(true);
 			}
 		}
 		kartsPlayer[kartSelected].background.color = corSelected;
@@ -655,7 +655,7 @@ public class ShopManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same redraw as reloadKarts, for skins; the equipped marker is placed on skinSelected.
+	/// Same redraw as reloadKarts, for skins; the equipped marker is placed on the equipped skin.
 	/// </summary>
 	void reloadSkins () {
 
@@ -697,7 +697,7 @@ public class ShopManager : MonoBehaviour {
 
 			if (GameData.LoadSkinSelect() == i)
 			{
-				skinsPlayer[skinSelected].imgEquiped.SetActive(true);
+				skinsPlayer[i].imgEquiped.SetActive(true);
 			}
 		}
 		skinsPlayer[skinSelected].background.color = corSelected;

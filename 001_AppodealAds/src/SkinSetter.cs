@@ -24,6 +24,7 @@ public class SkinSetter : MonoBehaviour {
 		if (isPlayer) {
 			Debug.Log ("è jogador! use a textura:" + GameData.LoadSkinSelect());
 			// The saved skin index must be inside randomTexture or this throws.
+			idTexture = GameData.LoadSkinSelect();
 			SetSkin (randomTexture [GameData.LoadSkinSelect()]);
 		} else {
 
