@@ -70,8 +70,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// A button press: the public method on the active component of that type, in a frame of its
-	/// own, as key and tap.
+	/// A button press: the public method on the active component of that type (the command then
+	/// runs the frame, as key and tap do).
 	/// </summary>
 	static void Click (string target, object[] args)
 	{

@@ -466,7 +466,7 @@ public static class Scenes
 		physics.sideGrip = 0.3f;
 		physics.turnStopSmooth = 5;
 		physics.breakGrip = 0.3f;
-		physics.gravity = 1;
+		physics.gravity = 0.2f;
 		physics.wheelDistanceMax = 1;
 		physics.wheelSize = 0.6f;
 		physics.carHeight = 0.5f;
