@@ -445,7 +445,9 @@ public static class Scenes
 		}
 
 		Add<PlayerArrow> ("Arrow", kart).transform.localPosition = new Vector3 (0, 3, 0);
+		// The sun casts the shadow to one side, whichever way the kart turns.
 		CopyFollow shadow = Add<CopyFollow> ("Shadow", kart);
+		shadow.transform.localPosition = new Vector3 (0.5f, 0.05f, -0.5f);
 		shadow.alvo = kart.transform;
 		shadow.copyY = false;
 		Engine.Prefab (kart);

@@ -342,19 +342,27 @@ public class JobTests : GameTest
 		TrackController track = Race ();
 		KartController player = Player;
 		Transform shadow = player.GetComponentInChildren<CopyFollow> ().transform;
-		Do ("axis Vertical 1", "wait 1");
-		Assert.Equal (player.transform.position.x, shadow.position.x, 3);
-		Assert.Equal (player.transform.position.z, shadow.position.z, 3);
+		Do ("axis Vertical 1", "axis Horizontal 1", "wait 1");
+		Assert.Equal (0.5f, shadow.position.x - player.transform.position.x, 3);
+		Assert.Equal (-0.5f, shadow.position.z - player.transform.position.z, 3);
 		CameraMover cam = Find<CameraMover> ();
 		Vector3 lead = cam.transform.position - player.transform.position - cam.offset;
 		Assert.True (Vector3.Dot (lead, player.GetComponent<Rigidbody> ().velocity) > 0);
+	}
+}
+
+/// <summary>
+/// The second part's job, from its own start.
+/// </summary>
+public class CarTests : GameTest
+{
+	public CarTests () : base ("car")
+	{
 	}
 
 	[Fact]
 	public void Car_DrivesTurnsBrakesAndKeepsItsHeight ()
 	{
-		Engine.Reset ();
-		Host.Load ("car");
 		CarPhysics car = Find<CarPhysics> ();
 		Do ("wait 1");
 		Assert.Equal (0.5f, car.transform.position.y, 2);

@@ -185,12 +185,7 @@ namespace UnityEngine
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Sin(float f) => MathF.Sin(f);
 		public static float Cos(float f) => MathF.Cos(f);
-		public static float Abs(float f) => MathF.Abs(f);
-		public static float Min(float a, float b) => a < b ? a : b;
-		public static float Max(float a, float b) => a > b ? a : b;
-		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static int RoundToInt(float f) => (int)Math.Round(f);
-		public static bool Approximately(float a, float b) => MathF.Abs(b - a) < Math.Max(1e-6f * Math.Max(MathF.Abs(a), MathF.Abs(b)), 1e-44f);
 	}
 
 	public struct Color
@@ -201,8 +196,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
 		public static Color white => new(1, 1, 1);
-		public static Color black => new(0, 0, 0);
-		public static Color red => new(1, 0, 0);
 		public static Color green => new(0, 1, 0);
 		public static Color yellow => new(1, 0.92156863f, 0.015686275f);
 		public static Color gray => new(0.5f, 0.5f, 0.5f);
