@@ -14,7 +14,11 @@ public static class Host
 		Load (args.Length > 0 ? args [0] : "menu");
 		string line;
 		while ((line = Console.ReadLine ()) != null && line.Trim () != "quit") {
-			Command (line);
+			try {
+				Command (line);
+			} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException) {
+				Command ("help");
+			}
 		}
 	}
 
