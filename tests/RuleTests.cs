@@ -51,9 +51,9 @@ public class RuleTests : GameTest
 		GameData.SelectSkin (3);
 		TrackController track = Race (2);
 		EndGameManager end = UIManager.instance.UIEndLevel.GetComponent<EndGameManager> ();
-		int[] places = { 3, 2, 1, 4, 5, 6 };
-		int[] gold = { 15, 20, 30, 12, 12, 11 };
-		int[] stars = { 1, 2, 3, 3, 3, 3 };
+		int[] places = { 3, 2, 1, 3, 4, 5, 6 };
+		int[] gold = { 15, 20, 30, 15, 12, 12, 11 };
+		int[] stars = { 1, 2, 3, 3, 3, 3, 3 };
 		int coins = 0;
 		for (int i = 0; i < places.Length; i++) {
 			Finish (track, places [i]);
