@@ -90,8 +90,7 @@ public static class Host
 		try {
 			method.Invoke (component, args);
 		} catch (TargetInvocationException e) {
-			Engine.exceptions++;
-			Console.WriteLine ("Exception: " + e.InnerException.GetType ().Name + ": " + e.InnerException.Message + " (" + target + ")");
+			Engine.Report (e, component, p [1]);
 		}
 	}
 

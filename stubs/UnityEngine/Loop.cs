@@ -114,7 +114,8 @@ namespace UnityEngine
 			try { a(); } catch (Exception e) { Report(e, owner, method); }
 		}
 
-		internal static void Report(Exception e, object owner, string method)
+		/// <summary>Prints an exception thrown from game code and counts it, as the console does.</summary>
+		public static void Report(Exception e, object owner, string method)
 		{
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			exceptions++;
