@@ -50,8 +50,10 @@ public static class Host
 			Input.SetAxis (w [1], float.Parse (w [2], CultureInfo.InvariantCulture));
 			break;
 		case "key":
-			Input.PressKey ((KeyCode)Enum.Parse (typeof(KeyCode), w [1], true));
-			Engine.Run (0.02f);
+			KeyCode key = (KeyCode)Enum.Parse (typeof(KeyCode), w [1], true);
+			Input.PressKey (key);
+			Engine.Run (w.Length > 2 ? float.Parse (w [2], CultureInfo.InvariantCulture) : 0.02f);
+			Input.ReleaseKey (key);
 			break;
 		case "tap":
 			Input.PressMouse (0);
@@ -68,7 +70,7 @@ public static class Host
 			}
 			break;
 		default:
-			Console.WriteLine ("commands: click <Component>.<method> [int], axis <name> <value>, key <name>, tap, wait <seconds>, show, quit");
+			Console.WriteLine ("commands: click <Component>.<method> [int], axis <name> <value>, key <name> [seconds], tap, wait <seconds>, show, quit");
 			break;
 		}
 	}

@@ -270,7 +270,7 @@ public static class Scenes
 		}
 		m.skinsPlayer = new ShopManager.CharacterData[SkinNames.Length];
 		for (int i = 0; i < SkinNames.Length; i++) {
-			GameObject item = ShopItem (pages [0], SkinNames [i]);
+			GameObject item = ShopItem (pages [0], SkinNames [i], true);
 			m.skinsPlayer [i] = new ShopManager.CharacterData {
 				name = SkinNames [i], price = i * 100, background = item.GetComponent<Image> (), imgEquiped = item.transform.GetChild (0).gameObject,
 				oPrice = item.transform.GetChild (1).gameObject, imgCoin = item.transform.GetChild (2).gameObject, txtPrice = item.GetComponentInChildren<Text> ()
@@ -279,7 +279,7 @@ public static class Scenes
 		string[] karts = { "Classic", "Speedster", "Monster" };
 		m.kartsPlayer = new ShopManager.KartData[karts.Length];
 		for (int i = 0; i < karts.Length; i++) {
-			GameObject item = ShopItem (pages [1], karts [i]);
+			GameObject item = ShopItem (pages [1], karts [i], true);
 			m.kartsPlayer [i] = new ShopManager.KartData {
 				name = karts [i], price = i * 200, background = item.GetComponent<Image> (), imgEquiped = item.transform.GetChild (0).gameObject,
 				oPrice = item.transform.GetChild (1).gameObject, imgCoin = item.transform.GetChild (2).gameObject, txtPrice = item.GetComponentInChildren<Text> ()
@@ -287,14 +287,14 @@ public static class Scenes
 		}
 		m.upgrades = new ShopManager.UpgradesData[Upgrades.Length];
 		for (int i = 0; i < Upgrades.Length; i++) {
-			GameObject item = ShopItem (pages [2], Upgrades [i]);
+			GameObject item = ShopItem (pages [2], Upgrades [i], false);
 			Image[] lvls = new Image[5];
 			for (int l = 0; l < lvls.Length; l++) {
 				lvls [l] = Img ("Level " + (l + 1), item);
 			}
 			m.upgrades [i] = new ShopManager.UpgradesData {
 				name = Upgrades [i], price = 50, background = item.GetComponent<Image> (), lvls = lvls,
-				oPrice = item.transform.GetChild (1).gameObject, imgCoin = item.transform.GetChild (2).gameObject, txtPrice = item.GetComponentInChildren<Text> ()
+				oPrice = item.transform.GetChild (0).gameObject, imgCoin = item.transform.GetChild (1).gameObject, txtPrice = item.GetComponentInChildren<Text> ()
 			};
 		}
 		Btn ("Back", shop);
@@ -302,12 +302,15 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A shop entry: its background, then the equipped mark, the price and the coin icon.
+	/// A shop entry: its background, then the equipped mark (skins and karts only), the price and
+	/// the coin icon.
 	/// </summary>
-	static GameObject ShopItem (GameObject page, string name)
+	static GameObject ShopItem (GameObject page, string name, bool equipped)
 	{
 		GameObject item = Img (name, page).gameObject;
-		Img ("Equipped", item, "equipped");
+		if (equipped) {
+			Img ("Equipped", item, "equipped");
+		}
 		Label ("Price", item, "");
 		Img ("Coin", item, "coin");
 		return item;

@@ -79,6 +79,20 @@ public abstract class GameTest : IDisposable
 		return TrackController.Instance;
 	}
 
+	/// <summary>
+	/// Ends the race with the player at that place, the others in the places left.
+	/// </summary>
+	protected static void Finish (TrackController track, int place)
+	{
+		int[] others = Enumerable.Range (0, 6).Where (r => r != place - 1).ToArray ();
+		int next = 0;
+		foreach (KartInfo k in track.karts) {
+			k.overallPosition = k.player ? place - 1 : others [next++];
+		}
+		track.SortPlayers ();
+		track.SetEndGame ();
+	}
+
 	protected static KartController Player {
 		get { return TrackController.Instance.karts.First (k => k.player).kart; }
 	}

@@ -158,7 +158,8 @@ public class JobTests : GameTest
 	[Fact]
 	public void PauseRestartNextAndHome ()
 	{
-		TrackController track = Race ();
+		GameData.UnlockLevel (4);
+		TrackController track = Race (4);
 		Transform kart = track.karts [1].kart.transform;
 		Do ("click UIManager.clickPause");
 		Vector3 at = kart.position;
@@ -173,10 +174,24 @@ public class JobTests : GameTest
 		Do ("click UIManager.clickRestart", "wait 0.5");
 		Assert.Contains ("[ads] interstitial shown", Printed ());
 		Assert.False (track);
-		Assert.Equal (0, TrackController.Instance.iLevel);
+		Assert.Equal (4, TrackController.Instance.iLevel);
+		Finish (TrackController.Instance, 1);
+		Assert.True (Find<EndGameManager> ().btnNext.activeSelf);
 		Do ("click UIManager.clickNextLevel", "wait 0.5");
-		Assert.Equal (1, TrackController.Instance.iLevel);
+		Assert.Equal (5, TrackController.Instance.iLevel);
 		Assert.Single (Object.FindObjectsOfType<TrackController> ());
+
+		// No course follows the last: its results show no Next, and restart and home work from there.
+		Finish (TrackController.Instance, 1);
+		Printed ();
+		Do ("show");
+		string results = Printed ();
+		Assert.Contains ("New course!", results);
+		Assert.DoesNotContain ("Next", results);
+		Do ("click UIManager.clickRestart", "wait 0.5");
+		Assert.Equal (5, TrackController.Instance.iLevel);
+		Assert.False (ui.UIEndLevel.activeSelf);
+		Finish (TrackController.Instance, 1);
 
 		Printed ();
 		Do ("click UIManager.clickHome", "wait 0.1");
@@ -197,6 +212,7 @@ public class JobTests : GameTest
 		ShopManager shop = ShopManager.instance;
 		ShopManager.Abas tab = shop.abasLoja [0];
 		Assert.True (tab.Aba.activeSelf && !shop.abasLoja [1].Aba.activeSelf);
+		Assert.Equal ("Bolt", tab.txtName.text);
 
 		Do ("click ShopManager.SelectButtonSkin 1", "click ShopManager.clickBuySkin");
 		Assert.Equal ("Nina", tab.txtName.text);
@@ -227,8 +243,10 @@ public class JobTests : GameTest
 	public void ShopKarts_BrowseSwitchesTheDisplayKartBody ()
 	{
 		GameData.AddCoins (250);
-		Do ("click UIManager.clickShop", "click ShopManager.clickChangeAba 1", "click ShopManager.SelectButtonKart 1");
+		Do ("click UIManager.clickShop", "click ShopManager.clickChangeAba 1");
 		ShopManager shop = ShopManager.instance;
+		Assert.Equal ("Classic", shop.abasLoja [1].txtName.text);
+		Do ("click ShopManager.SelectButtonKart 1");
 		Assert.Equal (new[] { false, true, false }, shop.uSt.karts.Select (k => k.activeSelf));
 		Assert.Equal ("Speedster", shop.abasLoja [1].txtName.text);
 		Do ("click ShopManager.clickBuyKart", "click ShopManager.clickBuyKart");
@@ -243,6 +261,9 @@ public class JobTests : GameTest
 		GameData.AddCoins (800);
 		Do ("click UIManager.clickShop", "click ShopManager.clickChangeAba 2", "click ShopManager.SelectButtonUpgrade 2");
 		ShopManager shop = ShopManager.instance;
+		Printed ();
+		Do ("show");
+		Assert.DoesNotContain ("Equipped", Printed ());
 		ShopManager.UpgradesData tire = shop.upgrades [2];
 		for (int level = 1; level <= 5; level++) {
 			Assert.Equal ((50 * level).ToString (), tire.txtPrice.text);
@@ -379,9 +400,7 @@ public class CarTests : GameTest
 		float z = car.transform.position.z;
 		Do ("wait 0.1");
 		float coasting = car.transform.position.z - z;
-		for (int i = 0; i < 25; i++) {
-			Do ("key Space");
-		}
+		Do ("key Space 0.5");
 		z = car.transform.position.z;
 		Do ("wait 0.1");
 		Assert.True (car.transform.position.z - z < coasting * 0.8f);

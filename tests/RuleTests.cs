@@ -9,20 +9,6 @@ using Xunit;
 /// </summary>
 public class RuleTests : GameTest
 {
-	/// <summary>
-	/// Ends the race with the player at that place, the others in the places left.
-	/// </summary>
-	static void Finish (TrackController track, int place)
-	{
-		int[] others = Enumerable.Range (0, 6).Where (r => r != place - 1).ToArray ();
-		int next = 0;
-		foreach (KartInfo k in track.karts) {
-			k.overallPosition = k.player ? place - 1 : others [next++];
-		}
-		track.SortPlayers ();
-		track.SetEndGame ();
-	}
-
 	[Fact]
 	public void Order_TiesGoToTheNearerKartLapsAreThirdsAndTheLeaderTargetsTheLast ()
 	{

@@ -180,6 +180,7 @@ public class EndGameManager : MonoBehaviour
 			if (myPos == 1) {
 				getFirst.SetActive (false);
 				newCourse.SetActive (true);
+				btnNext.SetActive (LevelSelect.Instance.lvlSelect + 1 < LevelSelect.Instance.levels.Length);
 
 				int levelLiberado = LevelSelect.Instance.lvlSelect + 1;
 				Debug.Log ("Liberou o level " + levelLiberado);

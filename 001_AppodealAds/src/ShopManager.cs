@@ -552,7 +552,7 @@ public class ShopManager : MonoBehaviour {
 			}
 		}
 		kartsPlayer[kartSelected].background.color = corSelected;
-		abasLoja[pageSelect].txtName.text = kartsPlayer[kartSelected].name;
+		abasLoja[1].txtName.text = kartsPlayer[kartSelected].name;
 	}
 
 	/// <summary>
@@ -701,7 +701,7 @@ public class ShopManager : MonoBehaviour {
 			}
 		}
 		skinsPlayer[skinSelected].background.color = corSelected;
-		abasLoja[pageSelect].txtName.text = skinsPlayer[skinSelected].name;
+		abasLoja[0].txtName.text = skinsPlayer[skinSelected].name;
 	}
 
 

@@ -288,24 +288,26 @@ namespace UnityEngine
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
 	}
 
-	/// <summary>Input the host sets: axes stay until changed; keys and clicks last one frame.</summary>
+	/// <summary>Input the host sets: axes stay until changed, held keys until let go; a key is down and a
+	/// click lasts one frame.</summary>
 	public static class Input
 	{
 		static readonly Dictionary<string, float> axes = new();
-		static readonly HashSet<KeyCode> keys = new();
+		static readonly HashSet<KeyCode> keys = new(), down = new();
 		static readonly HashSet<int> clicks = new();
 
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetMouseButtonDown(int button) => clicks.Contains(button);
 
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-		public static void PressKey(KeyCode key) => keys.Add(key);
+		public static void PressKey(KeyCode key) { keys.Add(key); down.Add(key); }
+		public static void ReleaseKey(KeyCode key) => keys.Remove(key);
 		public static void PressMouse(int button) => clicks.Add(button);
 
-		internal static void Release() { keys.Clear(); clicks.Clear(); }	// at the end of each frame
-		internal static void Clear() { Release(); axes.Clear(); }
+		internal static void Release() { down.Clear(); clicks.Clear(); }	// at the end of each frame
+		internal static void Clear() { Release(); keys.Clear(); axes.Clear(); }
 	}
 
 	public static class Random
