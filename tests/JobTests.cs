@@ -113,8 +113,16 @@ public class JobTests : GameTest
 		KartController ahead = track.karts [track.kartsPosition [track.GetMyPlace (player.carID) - 2]].kart;
 		player.item = Item.MISSILE;
 		Do ("key Space");
+		Foguete missile = Object.FindObjectsOfType<Foguete> ().Single (f => f.onUse);
+		float fired = Time.time;
 		Assert.Equal (new[] { Item.MISSILE, Item.NONE, Item.NONE }, player.lastItems);
 		Until (() => Spinning (ahead), 10);
+
+		// Fired again before the first flight's ten seconds are out, the missile flies on past them.
+		Until (() => Time.time > fired + 9.8f, 10);
+		player.item = Item.MISSILE;
+		Do ("key Space", "wait 0.3");
+		Assert.True (missile.onUse);
 
 		ItemBlock box = Object.FindObjectsOfType<ItemBlock> () [0];
 		player.transform.position = box.transform.position + new Vector3 (3, -1, 0);

@@ -91,6 +91,11 @@ public class RuleTests : GameTest
 		player.item = Item.BOMB;
 		Do ("key Space");
 		Dinamite bomb = Object.FindObjectsOfType<Dinamite> ().Single (d => d.onUse);
+		// A crate beside the bomb is pushed and the karts still spin.
+		GameObject crate = new GameObject ("Crate");
+		crate.AddComponent<BoxCollider> ();
+		Rigidbody pushed = crate.AddComponent<Rigidbody> ();
+		crate.transform.position = bomb.transform.position + Vector3.right;
 		Renderer blink = bomb.GetComponent<Renderer> ();
 		string blinks = "";
 		for (int i = 0; i < 22; i++) {
@@ -102,6 +107,7 @@ public class RuleTests : GameTest
 		Assert.True (bomb.onUse);
 		Do ("wait 0.1");
 		Assert.False (bomb.onUse);
+		Assert.True (pushed.velocity.x > 0);
 		Assert.True (Spinning (player));
 		Assert.Equal (new[] { Item.BOMB, Item.OIL, Item.NONE }, player.lastItems);
 	}

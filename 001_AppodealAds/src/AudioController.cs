@@ -126,6 +126,7 @@ public class AudioController : MonoBehaviour
 		} else {
 			musicVolume = 0;
 		}
+		sourceA.volume = sourceB.volume = musicVolume;
 
 		//Sound Control
 		if (sounds != null && sounds.Count > 0) {

@@ -47,9 +47,9 @@ public class Explosion : MonoBehaviour
 					rig.AddExplosionForce (_force, me.position, size);
 
 					KartController k = rig.GetComponent<KartController> ();
-					// Every rigidbody in range is treated as a kart; one without KartController
-					// leaves k null.
-					k.MissileHit ();
+					// Only a kart in range spins; other rigidbodies are just pushed.
+					if (k != null)
+						k.MissileHit ();
 				}
 			}
 		}

@@ -69,6 +69,7 @@ public class Foguete : MonoBehaviour
 					me.position = new Vector3 (0, -50, 0);
 					chasing = false;
 					onUse = false;
+					CancelInvoke ("OutOfFuel");
 				} else {
 					wasFollowing = true;
 					dir = target.position + Vector3.up - me.position;

@@ -202,6 +202,12 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate, bool repeat) =>
 			invokes.Add(new Invocation { owner = b, method = method, due = now + time, rate = rate, repeat = repeat });
 
+		internal static void CancelInvoke(MonoBehaviour b, string method)
+		{
+			foreach (var v in invokes)
+				if (ReferenceEquals(v.owner, b) && v.method == method) v.done = true;
+		}
+
 		static void RunInvokes()
 		{
 			int n = invokes.Count;

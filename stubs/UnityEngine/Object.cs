@@ -235,6 +235,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, 0, false);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate, true);
+		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
