@@ -175,10 +175,9 @@ public class ShopManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same flow as SelectButtonSkin, applied to karts; the parameter name is shared but it is a
-	/// kart index.
+	/// Same flow as SelectButtonSkin, applied to karts.
 	/// </summary>
-	public void SelectButtonKart (int skinID) {
+	public void SelectButtonKart (int kartID) {
 		for (int i = 0; i < kartsPlayer.Length; i++) {
 			if (i == 0)
 			{
@@ -197,9 +196,9 @@ public class ShopManager : MonoBehaviour {
 			}
 		}
 
-		if (kartsPlayer[skinID].isUnLock)
+		if (kartsPlayer[kartID].isUnLock)
 		{
-			if (GameData.LoadKart() == skinID)
+			if (GameData.LoadKart() == kartID)
 			{
 				abasLoja[pageSelect].btnBuy.SetActive(false);
 			}
@@ -215,11 +214,11 @@ public class ShopManager : MonoBehaviour {
 			abasLoja[pageSelect].imgButtonBuy.color = corBotaoBuy;
 		}
 
-		kartSelected = skinID;
-		kartsPlayer[skinID].background.color = corSelected;
-		abasLoja[pageSelect].txtName.text = kartsPlayer[skinID].name;
+		kartSelected = kartID;
+		kartsPlayer[kartID].background.color = corSelected;
+		abasLoja[pageSelect].txtName.text = kartsPlayer[kartID].name;
 
-		uSt.SetKart(skinID);
+		uSt.SetKart(kartID);
 	}
 
 	/// <summary>

@@ -156,18 +156,18 @@ public class TrackController : MonoBehaviour {
 	public void SortPlayers(){
 
 		//Sort Position:
-		bool isSorted = true;
-		while (isSorted) {
-			isSorted = false;
+		bool swapped = true;
+		while (swapped) {
+			swapped = false;
 	 		for (int i = 0; i < kartsPosition.Length - 1; i++) {
 				if(karts[kartsPosition[i]].overallPosition > karts[kartsPosition[i + 1]].overallPosition){
-					isSorted = true;
+					swapped = true;
 					int auxStore = kartsPosition[i];
 					kartsPosition[i] = kartsPosition[i + 1];
 					kartsPosition[i + 1] = auxStore;
 				}else if(karts[kartsPosition[i]].overallPosition == karts[kartsPosition[i + 1]].overallPosition //Caso estejam empatados na distancia pro próximo ponto, joga o que estiver na frente pra cima
 				         && karts[kartsPosition[i]].position > karts[kartsPosition[i + 1]].position){
-					isSorted = true;
+					swapped = true;
 					int auxStore = kartsPosition[i];
 					kartsPosition[i] = kartsPosition[i + 1];
 					kartsPosition[i + 1] = auxStore;

@@ -42,12 +42,12 @@ public class TrackPoint : MonoBehaviour
 
 	public int ReturnRandomNextID()
 	{
-		int num = UnityEngine.Random.Range(0, this.next.Length);
-		if (num >= this.next.Length)
+		int nextID = UnityEngine.Random.Range(0, this.next.Length);
+		if (nextID >= this.next.Length)
 		{
-			num = 0;
+			nextID = 0;
 		}
-		return num;
+		return nextID;
 	}
 
 	public void RenameMe(int _ID)

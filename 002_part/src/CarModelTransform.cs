@@ -43,8 +43,8 @@ public class CarModelTransform : MonoBehaviour
 		// lastSpeed trails the drift; the gap between them tilts the body only while drift
 		// changes, and the tilt fades once it settles.
 		lastSpeed = Vector3.Lerp(lastSpeed, speedSideModifier, Time.deltaTime * 5f);
-		Vector3 vector = speedSideModifier - lastSpeed;
-		carro.Rotate(vector * Time.deltaTime * 500f, Space.World);
+		Vector3 tilt = speedSideModifier - lastSpeed;
+		carro.Rotate(tilt * Time.deltaTime * 500f, Space.World);
 	}
 
 	public virtual void OnDrawGizmos()

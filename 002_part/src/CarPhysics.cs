@@ -79,11 +79,11 @@ public class CarPhysics : MonoBehaviour
 		// Lower grip while braking slows how fast forward speed reaches its target, so the car
 		// coasts longer.
 		relativeSpeed.z = Mathf.Lerp(relativeSpeed.z, input.y * speed, deltaTime * grip);
-		Vector3 vector = t.rotation * relativeSpeed;
+		Vector3 velocity = t.rotation * relativeSpeed;
 		// Drift lags behind the rotated velocity, so after a turn the old heading still pushes the
 		// car sideways.
-		driftSpeed = Vector3.Lerp(driftSpeed, vector * sideGrip, deltaTime * 2f);
-		move = vector + driftSpeed;
+		driftSpeed = Vector3.Lerp(driftSpeed, velocity * sideGrip, deltaTime * 2f);
+		move = velocity + driftSpeed;
 		if (onGround)
 		{
 			// On the ground vertical speed resets to one frame of gravity, keeping the car pressed
@@ -123,7 +123,7 @@ public class CarPhysics : MonoBehaviour
 
 	public virtual void UpdateWheels()
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 normals = Vector3.zero;
 		for (int i = 0; i < wheels.Length; i++)
 		{
 			wheels[i].SetSpin(input.y * speed * 50f);
@@ -131,19 +131,19 @@ public class CarPhysics : MonoBehaviour
 			if (Physics.Raycast(wheels[i].transform.position, -Vector3.up, out hit, wheelDistanceMax))
 			{
 				wheels[i].SetSuspension(wheelSize - hit.distance);
-				zero += hit.normal;
+				normals += hit.normal;
 			}
 			else
 			{
 				wheels[i].SetSuspension(0f);
-				zero += Vector3.up;
+				normals += Vector3.up;
 			}
 		}
 		if ((bool)carModel)
 		{
 			// Divides by 4 regardless of wheels.Length, so the average is true only with four
 			// wheels.
-			carModel.SetWheelNormalMedia(zero / 4f);
+			carModel.SetWheelNormalMedia(normals / 4f);
 		}
 	}
 
