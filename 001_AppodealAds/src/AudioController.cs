@@ -196,8 +196,7 @@ public class AudioController : MonoBehaviour
 			}
 		}
 		// Throws when no clip has this id, since Random.Range(0, 0) gives 0 on an empty list.
-		AudioClip thisClip = clips [Random.Range (0, clips.Count)];
-		return thisClip;
+		return clips [Random.Range (0, clips.Count)];
 	}
 
 	public void Morreu ()

@@ -22,7 +22,7 @@ public class Dinamite : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		r = GetComponent (typeof(Renderer)) as Renderer;
+		r = GetComponent<Renderer> ();
 		me = transform;
 
 		normalSound = gameObject.AddComponent<AudioSource> ();

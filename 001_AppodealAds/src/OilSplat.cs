@@ -34,24 +34,22 @@ public class OilSplat : MonoBehaviour
 			}
 			yield return new WaitForFixedUpdate();
 		}
-		yield break;
 	}
 
 	public void SplatSomeOil(Vector3 _newPos)
 	{
 		this.onUse = true;
-		Vector3 a = _newPos + Vector3.up;
 		RaycastHit hit;
 		// Ray starts one unit up and reaches 5, finding ground up to four units below the point.
-		if (Physics.Raycast(a, Vector3.down, out hit, 5f, this.groundLayer))
+		if (Physics.Raycast(_newPos + Vector3.up, Vector3.down, out hit, 5f, this.groundLayer))
 		{
 			this.me.position = hit.point + Vector3.up * 0.1f;
-			this.me.Rotate(Vector3.up * (float)UnityEngine.Random.Range(0, 360), Space.World);
+			this.me.Rotate(Vector3.up * UnityEngine.Random.Range(0, 360), Space.World);
 		}
 		else
 		{
 			this.me.position = _newPos + Vector3.down * 0.2f;
-			this.me.Rotate(Vector3.up * (float)UnityEngine.Random.Range(0, 360), Space.World);
+			this.me.Rotate(Vector3.up * UnityEngine.Random.Range(0, 360), Space.World);
 		}
 		base.StartCoroutine(this.Execute());
 	}

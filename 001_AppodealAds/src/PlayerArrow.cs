@@ -35,7 +35,7 @@ public class PlayerArrow : MonoBehaviour
 			this.fade -= 360f;
 		}
 		// Fade counts seconds but is read as degrees, so one full bob takes 360 seconds.
-		this.me.position = this.initPos + Vector3.up * Mathf.Sin(this.fade * 0.017453292f);
+		this.me.position = this.initPos + Vector3.up * Mathf.Sin(this.fade * Mathf.Deg2Rad);
 		// turnOff makes the delayed destroy get scheduled only once.
 		if (TrackController.Instance.state == GameState.RACE && !this.turnOff)
 		{

@@ -46,7 +46,7 @@ public class TrackController : MonoBehaviour {
 
 			if (i == 0) {
 
-				CameraMover cm = FindObjectOfType(typeof(CameraMover)) as CameraMover;
+				CameraMover cm = FindObjectOfType<CameraMover>();
 				cm.SetTarget(ctrl.transform);
 				ctrl.IA = false;
 				SkinSetter skin = newKart.GetComponent<SkinSetter>();

@@ -60,7 +60,7 @@ public class CarModelTransform : MonoBehaviour
 	public virtual void SetSideSpeedModifier(Vector3 speed)
 	{
 		// Swapping the axes turns a horizontal drift vector into a roll axis perpendicular to it.
-		speedSideModifier.x = 0f - speed.z;
+		speedSideModifier.x = -speed.z;
 		speedSideModifier.z = speed.x;
 	}
 

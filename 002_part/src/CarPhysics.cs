@@ -88,19 +88,18 @@ public class CarPhysics : MonoBehaviour
 		{
 			// On the ground vertical speed resets to one frame of gravity, keeping the car pressed
 			// down without building up fall speed.
-			verticalSpeed = (0f - gravity) * deltaTime;
+			verticalSpeed = -gravity * deltaTime;
 		}
 		else
 		{
 			verticalSpeed -= gravity * deltaTime;
 		}
 		move.y = verticalSpeed;
-		Transform transform = t;
-		transform.position = transform.position + move;
+		t.position += move;
 		// turnVelocity already includes deltaTime, so this rotates by a per-frame angle.
 		t.Rotate(t.up * turnVelocity);
 		UpdateWheels();
-		if ((bool)carModel)
+		if (carModel)
 		{
 			carModel.SetSideSpeedModifier(driftSpeed);
 		}
@@ -109,9 +108,8 @@ public class CarPhysics : MonoBehaviour
 		// gravity.
 		if (Physics.Raycast(t.position, -t.up, out hit, carHeight))
 		{
-			float num = hit.point.y + carHeight;
 			Vector3 position = t.position;
-			position.y = num;
+			position.y = hit.point.y + carHeight;
 			t.position = position;
 			onGround = true;
 		}
@@ -139,7 +137,7 @@ public class CarPhysics : MonoBehaviour
 				normals += Vector3.up;
 			}
 		}
-		if ((bool)carModel)
+		if (carModel)
 		{
 			// Divides by 4 regardless of wheels.Length, so the average is true only with four
 			// wheels.

@@ -25,20 +25,19 @@ public class WheelController : MonoBehaviour
 		rotation.x += spin * Time.deltaTime;
 		// One wrap per step keeps the angle in 0 to 360 only while spin times the step stays under
 		// 360 degrees.
-		if (!(rotation.x <= 360f))
+		if (rotation.x > 360f)
 		{
 			rotation.x -= 360f;
 		}
-		if (!(rotation.x >= 0f))
+		if (rotation.x < 0f)
 		{
 			rotation.x += 360f;
 		}
 		// Eases toward rest position plus suspension offset, so the wheel follows terrain smoothly
 		// instead of jumping.
 		t.localPosition = Vector3.Lerp(t.localPosition, position + new Vector3(0f, suspension, 0f), Time.deltaTime * 2f);
-		Vector3 eulerAngles = rotation;
 		Quaternion localRotation = t.localRotation;
-		localRotation.eulerAngles = eulerAngles;
+		localRotation.eulerAngles = rotation;
 		t.localRotation = localRotation;
 	}
 
