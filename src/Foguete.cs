@@ -95,9 +95,9 @@ public class Foguete : MonoBehaviour
 
 		me.rotation = Quaternion.LookRotation (nextPoint.position + Vector3.up - me.position);
 
-		StartCoroutine (GoAfterIt ());
-		// Explodes harmlessly after 10 seconds if it has not hit.
+		// Explodes harmlessly after 10 seconds if it has not hit; set before the chase, whose first step may hit.
 		Invoke ("OutOfFuel", 10f);
+		StartCoroutine (GoAfterIt ());
 	}
 
 	void FireTest ()

@@ -109,6 +109,11 @@ public class JobTests : GameTest
 	{
 		TrackController track = Race ();
 		KartController player = Player;
+		// The AI karts take no box while the player's missiles fly, so the pool hands the player the same missile.
+		ItemBlock[] boxes = Object.FindObjectsOfType<ItemBlock> ();
+		foreach (ItemBlock b in boxes) {
+			b.got = true;
+		}
 		Do ("wait 3");
 		KartController ahead = track.karts [track.kartsPosition [track.GetMyPlace (player.carID) - 2]].kart;
 		player.item = Item.MISSILE;
@@ -124,7 +129,25 @@ public class JobTests : GameTest
 		Do ("key Space", "wait 0.3");
 		Assert.True (missile.onUse);
 
-		ItemBlock box = Object.FindObjectsOfType<ItemBlock> () [0];
+		// Fired at a kart within reach it hits at once; fired again, it flies on past that firing's ten seconds.
+		Until (() => !missile.onUse, 10);
+		ahead = track.karts [track.kartsPosition [track.GetMyPlace (player.carID) - 2]].kart;
+		player.transform.position = ahead.transform.position - ahead.transform.forward * 3;
+		player.transform.rotation = ahead.transform.rotation;
+		player.item = Item.MISSILE;
+		Do ("key Space");
+		fired = Time.time;
+		Assert.False (missile.onUse);
+		Assert.True (Spinning (ahead));
+		Until (() => Time.time > fired + 9.8f, 10);
+		player.item = Item.MISSILE;
+		Do ("key Space", "wait 0.3");
+		Assert.True (missile.onUse);
+
+		foreach (ItemBlock b in boxes) {
+			b.got = false;
+		}
+		ItemBlock box = boxes [0];
 		player.transform.position = box.transform.position + new Vector3 (3, -1, 0);
 		player.transform.rotation = Quaternion.LookRotation (Vector3.left);
 		Do ("axis Vertical 1");
